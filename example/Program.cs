@@ -20,6 +20,7 @@ namespace Example
         [Display(GroupName = "Content")]
         [HideTabWhenPropertyEquals("SEO", "Simple")]
         [HideTabWhenPropertyEquals("Settings", "Simple")]
+        [HideTabWhenPropertyEquals("Settings", null)]
         [HidePropertyWhenValueEquals(nameof(Summary), "Simple")]
         [RequiresLayoutRefresh]
         public string Layout { get; set; }

@@ -12,14 +12,14 @@ namespace EPiServer.Core
 
     public abstract class ContentData
     {
-        public PropertyDataCollection Property => new PropertyDataCollection { Owner = this };
+        public PropertyDataCollection Property => new() { Owner = this };
     }
 
     public class PropertyDataCollection
     {
         internal object Owner;
 
-        public PropertyData this[string name] => new PropertyData { Value = Owner.GetType().GetProperty(name).GetValue(Owner) };
+        public PropertyData this[string name] => new() { Value = Owner.GetType().GetProperty(name).GetValue(Owner) };
     }
 
     public class PropertyData

@@ -49,7 +49,7 @@ namespace EPiServer.Shell.ObjectEditing
 
     public class MetadataHandlerRegistry
     {
-        private readonly List<(Type Type, IMetadataExtender Handler)> _handlers = new List<(Type, IMetadataExtender)>();
+        private readonly List<(Type Type, IMetadataExtender Handler)> _handlers = new();
 
         public void RegisterMetadataHandler(Type type, IMetadataExtender handler, EditorDescriptorBehavior editorDescriptorBehavior)
         {

@@ -25,6 +25,7 @@ namespace Tests
         {
             Assert.Equal(new[] { "SEO", "Settings" }, _resolver.GetHiddenTabs(new ArticlePage { Layout = "Simple", ShowSeo = false }));
             Assert.Empty(_resolver.GetHiddenTabs(new ArticlePage { Layout = "Full", ShowSeo = true }));
+            Assert.Equal(new[] { "Settings" }, _resolver.GetHiddenTabs(new ArticlePage { ShowSeo = true }));
         }
 
         [Fact]

@@ -43,8 +43,8 @@ namespace Alloy.HideTabs.LayoutVisibilityResolver
                         // The show rule is turned into a hidden entry: the tab is hidden whenever
                         // the decorated property's value differs from Value. For example, a Value
                         // of true and a stored false hides TabName. Equals is object equality, so
-                        // a boxed int 1 does not match a long 1, and a null Value throws here.
-                        if (!showAttr.Value.Equals(content.Property[prop.Name].Value)) // Using Episerver api, because we dont have an instance.
+                        // a boxed int 1 does not match a long 1.
+                        if (!Equals(showAttr.Value, content.Property[prop.Name].Value)) // Using Episerver api, because we dont have an instance.
                         {
                             attrs.Add(showAttr.TabName);
                         }
@@ -55,7 +55,7 @@ namespace Alloy.HideTabs.LayoutVisibilityResolver
                         var hideAttr = (HideTabWhenPropertyEqualsAttribute)attr;
                         // Here the tab is hidden only on a match, e.g. Value "No" and a stored
                         // "No" hides TabName.
-                        if (hideAttr.Value.Equals(content.Property[prop.Name].Value)) // Using Episerver api, because we dont have an instance.
+                        if (Equals(hideAttr.Value, content.Property[prop.Name].Value)) // Using Episerver api, because we dont have an instance.
                         {
                             attrs.Add(hideAttr.TabName);
                         }
@@ -92,7 +92,7 @@ namespace Alloy.HideTabs.LayoutVisibilityResolver
                         var showAttr = (ShowPropertyWhenValueEqualsAttribute)attr;
                         // Hides PropertyName unless the decorated property's stored value equals
                         // Value.
-                        if (!showAttr.Value.Equals(content.Property[prop.Name].Value)) // Using Episerver api, because we dont have an instance.
+                        if (!Equals(showAttr.Value, content.Property[prop.Name].Value)) // Using Episerver api, because we dont have an instance.
                         {
                             attrs.Add(showAttr.PropertyName);
                         }
@@ -101,7 +101,7 @@ namespace Alloy.HideTabs.LayoutVisibilityResolver
                     else if (attr is HidePropertyWhenValueEquals)
                     {
                         var hideAttr = (HidePropertyWhenValueEquals)attr;
-                        if (hideAttr.Value.Equals(content.Property[prop.Name].Value)) // Using Episerver api, because we dont have an instance.
+                        if (Equals(hideAttr.Value, content.Property[prop.Name].Value)) // Using Episerver api, because we dont have an instance.
                         {
                             attrs.Add(hideAttr.PropertyName);
                         }
