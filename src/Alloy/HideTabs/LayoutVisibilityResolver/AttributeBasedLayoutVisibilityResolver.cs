@@ -37,9 +37,8 @@ namespace Alloy.HideTabs.LayoutVisibilityResolver
                 foreach (var attr in propAttrs.OfType<TabVisibilityAttributeBase>())
                 {
                     // Show Tab When Property Equals
-                    if (attr is ShowTabWhenPropertyEqualsAttribute)
+                    if (attr is ShowTabWhenPropertyEqualsAttribute showAttr)
                     {
-                        var showAttr = (ShowTabWhenPropertyEqualsAttribute)attr;
                         // The show rule is turned into a hidden entry: the tab is hidden whenever
                         // the decorated property's value differs from Value. For example, a Value
                         // of true and a stored false hides TabName. Equals is object equality, so
@@ -50,9 +49,8 @@ namespace Alloy.HideTabs.LayoutVisibilityResolver
                         }
                     }
                     // Hide Tab When Property Equals
-                    else if (attr is HideTabWhenPropertyEqualsAttribute)
+                    else if (attr is HideTabWhenPropertyEqualsAttribute hideAttr)
                     {
-                        var hideAttr = (HideTabWhenPropertyEqualsAttribute)attr;
                         // Here the tab is hidden only on a match, e.g. Value "No" and a stored
                         // "No" hides TabName.
                         if (Equals(hideAttr.Value, content.Property[prop.Name].Value)) // Using Episerver api, because we dont have an instance.
@@ -66,8 +64,7 @@ namespace Alloy.HideTabs.LayoutVisibilityResolver
             // Grouping by name and taking the first item of each group removes duplicates while
             // keeping first-seen order, e.g. two attributes both naming "SEO" yield one entry. The
             // query is lazy and runs when the caller enumerates it.
-            var hiddenAttrs = attrs.GroupBy(x => x).Select(x=>x.FirstOrDefault());
-            return hiddenAttrs;
+            return attrs.GroupBy(x => x).Select(x => x.FirstOrDefault());
         }
 
         /// <summary>
@@ -87,9 +84,8 @@ namespace Alloy.HideTabs.LayoutVisibilityResolver
                 foreach (var attr in propAttrs.OfType<PropertyVisibilityAttributeBase>())
                 {
                     // Show Property When Value Equals
-                    if (attr is ShowPropertyWhenValueEqualsAttribute)
+                    if (attr is ShowPropertyWhenValueEqualsAttribute showAttr)
                     {
-                        var showAttr = (ShowPropertyWhenValueEqualsAttribute)attr;
                         // Hides PropertyName unless the decorated property's stored value equals
                         // Value.
                         if (!Equals(showAttr.Value, content.Property[prop.Name].Value)) // Using Episerver api, because we dont have an instance.
@@ -98,9 +94,8 @@ namespace Alloy.HideTabs.LayoutVisibilityResolver
                         }
                     }
                     // Hide Property When Value Equals
-                    else if (attr is HidePropertyWhenValueEquals)
+                    else if (attr is HidePropertyWhenValueEquals hideAttr)
                     {
-                        var hideAttr = (HidePropertyWhenValueEquals)attr;
                         if (Equals(hideAttr.Value, content.Property[prop.Name].Value)) // Using Episerver api, because we dont have an instance.
                         {
                             attrs.Add(hideAttr.PropertyName);
@@ -111,8 +106,7 @@ namespace Alloy.HideTabs.LayoutVisibilityResolver
 
             // The same duplicate removal as for tabs; one property can be named by several
             // attributes.
-            var hiddenAttrs = attrs.GroupBy(x => x).Select(x => x.FirstOrDefault());
-            return hiddenAttrs;
+            return attrs.GroupBy(x => x).Select(x => x.FirstOrDefault());
         }
     }
 }
