@@ -24,7 +24,7 @@ namespace Alloy.HideTabs.LayoutVisibilityResolver
         /// <param name="content">The content item</param>
         public IEnumerable<string> GetHiddenTabs(IContent content)
         {
-            var attrs = new List<string>();
+            var hiddenTabs = new List<string>();
             // The original type is used so that reflection sees the declared model class and its
             // attributes rather than a runtime proxy type.
             Type contentType = content.GetOriginalType();
@@ -45,7 +45,7 @@ namespace Alloy.HideTabs.LayoutVisibilityResolver
                         // a boxed int 1 does not match a long 1.
                         if (!Equals(showAttr.Value, content.Property[prop.Name].Value)) // Using Episerver api, because we dont have an instance.
                         {
-                            attrs.Add(showAttr.TabName);
+                            hiddenTabs.Add(showAttr.TabName);
                         }
                     }
                     // Hide Tab When Property Equals
@@ -55,7 +55,7 @@ namespace Alloy.HideTabs.LayoutVisibilityResolver
                         // "No" hides TabName.
                         if (Equals(hideAttr.Value, content.Property[prop.Name].Value)) // Using Episerver api, because we dont have an instance.
                         {
-                            attrs.Add(hideAttr.TabName);
+                            hiddenTabs.Add(hideAttr.TabName);
                         }
                     }
                 }
@@ -64,7 +64,7 @@ namespace Alloy.HideTabs.LayoutVisibilityResolver
             // Grouping by name and taking the first item of each group removes duplicates while
             // keeping first-seen order, e.g. two attributes both naming "SEO" yield one entry. The
             // query is lazy and runs when the caller enumerates it.
-            return attrs.GroupBy(x => x).Select(x => x.FirstOrDefault());
+            return hiddenTabs.GroupBy(x => x).Select(x => x.FirstOrDefault());
         }
 
         /// <summary>
@@ -73,7 +73,7 @@ namespace Alloy.HideTabs.LayoutVisibilityResolver
         /// <param name="content">Content item</param>
         public IEnumerable<string> GetHiddenProperties(IContent content)
         {
-            var attrs = new List<string>();
+            var hiddenProperties = new List<string>();
             Type contentType = content.GetOriginalType();
             foreach (var prop in contentType.GetProperties(BindingFlags.Public | BindingFlags.Instance))
             {
@@ -90,7 +90,7 @@ namespace Alloy.HideTabs.LayoutVisibilityResolver
                         // Value.
                         if (!Equals(showAttr.Value, content.Property[prop.Name].Value)) // Using Episerver api, because we dont have an instance.
                         {
-                            attrs.Add(showAttr.PropertyName);
+                            hiddenProperties.Add(showAttr.PropertyName);
                         }
                     }
                     // Hide Property When Value Equals
@@ -98,7 +98,7 @@ namespace Alloy.HideTabs.LayoutVisibilityResolver
                     {
                         if (Equals(hideAttr.Value, content.Property[prop.Name].Value)) // Using Episerver api, because we dont have an instance.
                         {
-                            attrs.Add(hideAttr.PropertyName);
+                            hiddenProperties.Add(hideAttr.PropertyName);
                         }
                     }
                 }
@@ -106,7 +106,7 @@ namespace Alloy.HideTabs.LayoutVisibilityResolver
 
             // The same duplicate removal as for tabs; one property can be named by several
             // attributes.
-            return attrs.GroupBy(x => x).Select(x => x.FirstOrDefault());
+            return hiddenProperties.GroupBy(x => x).Select(x => x.FirstOrDefault());
         }
     }
 }
